@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class m1911_add_clips : StateMachineBehaviour
+{
+	private GameObject player;
+	
+	override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		player = GameObject.FindGameObjectWithTag("Player");
+		player.GetComponent<weapon_controller>().canChange = false;
+		
+		weapon_controller.Weapon currentWeapon = player.GetComponent<weapon_controller>().currentWeapon;
+		
+		AudioSource.PlayClipAtPoint(currentWeapon.readySound,currentWeapon.position.position);
+	}
+	
+	override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		weapon_controller.Weapon currentWeapon = player.GetComponent<weapon_controller>().currentWeapon;
+		currentWeapon.clipSize+=currentWeapon.need;
+		currentWeapon.clips-=currentWeapon.need;
+		player.GetComponent<weapon_controller>().canChange = true;
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class m4_add_clips : StateMachineBehaviour
+{
+	private GameObject player;
+	
+
+	// OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
+	override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		player = GameObject.FindGameObjectWithTag("Player");
+		player.GetComponent<weapon_controller>().canChange = false;
+	}
+	
+	// OnStateExit is called when a transition ends and the state machine finishes evaluating this state
+	override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		weapon_controller.Weapon currentWeapon = player.GetComponent<weapon_controller>().currentWeapon;
+		currentWeapon.clipSize+=currentWeapon.need;
+		currentWeapon.clips-=currentWeapon.need;
+		player.GetComponent<weapon_controller>().canChange = true;
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class sniper_ready : StateMachineBehaviour
+{
+	private GameObject player;
+	
+
+	// OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
+	override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		player = GameObject.FindGameObjectWithTag("Player");
+		player.GetComponent<weapon_controller>().canChange = false;
+		weapon_controller.Weapon currentWeapon = player.GetComponent<weapon_controller>().currentWeapon;
+		AudioSource.PlayClipAtPoint(currentWeapon.readySound,currentWeapon.position.position);
+	}
+	
+	// OnStateExit is called when a transition ends and the state machine finishes evaluating this state
+	override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		player.GetComponent<weapon_controller>().canChange = true;
+	}
+}
