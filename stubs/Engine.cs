@@ -204,10 +204,6 @@ namespace UnityEngine {
 					System.Array array = (System.Array)a.Clone();
 					for (int i = 0; i < array.Length; i++) array.SetValue(Remap(array.GetValue(i), map), i);
 					return array;
-				case IList list when value.GetType().IsGenericType:
-					IList newList = (IList)System.Activator.CreateInstance(value.GetType());
-					foreach (object x in list) newList.Add(Remap(x, map));
-					return newList;
 				case IDictionary dict:
 					IDictionary newDict = (IDictionary)System.Activator.CreateInstance(value.GetType());
 					foreach (DictionaryEntry e in dict) newDict[e.Key] = e.Value;
