@@ -12,7 +12,7 @@ public class sg_add_clips : StateMachineBehaviour {
 		weapon_controller.Weapon currentWeapon = player.GetComponent<weapon_controller>().currentWeapon;
 		AudioSource.PlayClipAtPoint(currentWeapon.reloadSound,currentWeapon.position.position);
 		
-		if (currentWeapon.clipSize == currentWeapon.maxClipSize - 1)
+		if (currentWeapon.need == 1)
 		{
 			animator.SetBool("reload",false);
 		}

@@ -207,7 +207,7 @@ public class weapon_controller : MonoBehaviour {
 
 			if(canChange){
 
-				if(currentWeapon.clipSize<currentWeapon.maxClipSize){
+				if(currentWeapon.clipSize<currentWeapon.maxClipSize && currentWeapon.clips>0){
 
 					canChange = false;
 					currentWeapon.need = currentWeapon.maxClipSize-currentWeapon.clipSize;

@@ -168,6 +168,9 @@ public class survival_tests : scene_test {
 		Engine.Frames (52);
 		Assert.Equal (5, w.clipSize);
 		Assert.Equal (0, w.clips);
+		tap ("Reload");
+		tap ("Fire");
+		Assert.Equal (4, w.clipSize);
 	}
 
 	[Fact]
@@ -190,6 +193,12 @@ public class survival_tests : scene_test {
 		tap ("Fire");
 		Engine.Frames (40);
 		Assert.Equal (4, w.clipSize);
+		Assert.True (a.wc.canChange);
+		w.clipSize = 3;
+		w.clips = 2;
+		tap ("Reload");
+		Engine.Frames (60);
+		Assert.Equal (5, w.clipSize);
 		Assert.True (a.wc.canChange);
 	}
 
