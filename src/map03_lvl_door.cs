@@ -66,5 +66,10 @@ public class map03_lvl_door : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect(Screen.width/2-button.width/2,Screen.height/2-button.height/2,button.width,button.height),button);
 		}
+		if (fade)
+		{
+			GUI.color = new Color(1, 1, 1, fadeTime);
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),black);
+		}
 	}
 }
