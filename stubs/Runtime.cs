@@ -116,8 +116,18 @@ namespace UnityEngine {
 		public int[] triangles = new int[0];
 	}
 
+	// The first read of mesh gives this object its own copy of the assigned mesh; the assigned one stays as it is.
 	public class MeshFilter : Component {
-		public Mesh mesh;
+		Mesh assigned, own;
+
+		public Mesh mesh {
+			get {
+				if (own == null && assigned != null)
+					own = new Mesh { vertices = (Vector3[])assigned.vertices.Clone(), uv = (Vector2[])assigned.uv.Clone(), normals = (Vector3[])assigned.normals.Clone(), triangles = (int[])assigned.triangles.Clone() };
+				return own;
+			}
+			set { assigned = value; own = null; }
+		}
 	}
 
 	public class SerializeField : System.Attribute { }

@@ -365,12 +365,18 @@ public class level_tests : scene_test {
 		mesh.uv = new Vector2[3];
 		mesh.normals = new [] { Vector3.forward, Vector3.forward, Vector3.forward };
 		mesh.triangles = new [] { 0, 1, 2 };
-		GameObject g = arena.make ("mesh", Vector3.zero);
-		g.AddComponent<MeshFilter> ().mesh = mesh;
-		g.AddComponent<double_side> ();
+		MeshFilter[] filters = new MeshFilter[2];
+		for (int i = 0; i < 2; i++) {
+			filters[i] = arena.make ("mesh", Vector3.zero).AddComponent<MeshFilter> ();
+			filters[i].mesh = mesh;
+			filters[i].gameObject.AddComponent<double_side> ();
+		}
 		Engine.Frame ();
-		Assert.Equal (new [] { 0, 1, 2, 3, 5, 4 }, mesh.triangles);
-		Assert.Equal (mesh.vertices[1], mesh.vertices[4]);
-		Assert.Equal (-1, mesh.normals[3].z);
+		Assert.Equal (3, mesh.vertices.Length);
+		foreach (MeshFilter f in filters) {
+			Assert.Equal (new [] { 0, 1, 2, 3, 5, 4 }, f.mesh.triangles);
+			Assert.Equal (f.mesh.vertices[1], f.mesh.vertices[4]);
+			Assert.Equal (-1, f.mesh.normals[3].z);
+		}
 	}
 }
