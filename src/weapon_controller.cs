@@ -528,7 +528,7 @@ public class weapon_controller : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(hitSound,transform.position);
 			
 		}  
-		else{  
+		if(hp<=0){  
 			
 			if(!Camera.main.gameObject.GetComponent<Rigidbody>()){  
 

@@ -290,7 +290,7 @@ public class survival_tests : scene_test {
 		Assert.Equal (90, a.wc.hp);
 		Assert.True (playing (a.wc.hitSound));
 		Assert.InRange (Engine.gui.Last (g => g.texture == a.wc.blood).color.a, 0.09f, 0.1f);
-		a.wc.hp = 0;
+		a.wc.hp = 5;
 		Engine.Frames (105);
 		Assert.Equal (0, a.wc.hp);
 		Assert.True (a.wc.currentModel == null);
