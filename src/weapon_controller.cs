@@ -586,6 +586,13 @@ public class weapon_controller : MonoBehaviour {
 			
 			wpn.current = true; 
 			
+			if(drawSniper){
+				
+				drawSniper = false;
+				Camera.main.fieldOfView = 60;
+				GameObject.FindGameObjectWithTag("WeaponCamera").GetComponent<Camera>().enabled = true;
+			}
+			
 			//аниму действия
 
 				currentModel.GetComponent<Animator>().Play("Ready_go");

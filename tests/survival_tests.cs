@@ -221,6 +221,13 @@ public class survival_tests : scene_test {
 		Assert.InRange (Camera.main.fieldOfView, 59.9f, 60);
 		Assert.True (weaponCamera.enabled);
 		Assert.False (drawn (a.wc.sniperScope));
+		Engine.SetButton ("Aim", true);
+		Engine.Frames (10);
+		key (KeyCode.Alpha1);
+		Engine.Frame ();
+		Assert.Equal (60, Camera.main.fieldOfView);
+		Assert.True (weaponCamera.enabled);
+		Assert.False (drawn (a.wc.sniperScope));
 	}
 
 	[Fact]
