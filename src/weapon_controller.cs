@@ -733,7 +733,7 @@ public class weapon_controller : MonoBehaviour {
 				
 				
 				if(r!=null)
-					r.AddForce(r.transform.forward*(1000*currentWeapon.damage));
+					r.AddForce(ray.direction*(1000*currentWeapon.damage));
 				
 			}
 			
