@@ -127,8 +127,8 @@ public class zombie_controller : MonoBehaviour
 			{
 				if (GetComponent<AudioSource>().enabled)
 				{
-					GetComponent<AudioSource>().clip = rush;
-					GetComponent<AudioSource>().Play();
+					sound.clip = rush;
+					sound.Play();
 				}
 				head.SetActive(false);
 			}
