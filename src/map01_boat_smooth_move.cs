@@ -21,6 +21,8 @@ public class map01_boat_smooth_move : MonoBehaviour {
 	void OnTriggerEnter(){
 		GetComponent<AudioSource> ().Stop ();
 		move = false;
+		if (oldPlayer == null)
+			return;
 		Vector3 pos = oldPlayer.transform.position;
 		Quaternion rot = oldPlayer.transform.rotation;
 		Destroy (oldPlayer);
