@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class zombie_spawner : MonoBehaviour
 {
-	[RangeAttribute(20,200)]
+	[Range(20,200)]
 	public float maxSpawnSpeed = 200;
 	float spawnSpeed, _spawnSpeed;
-	[RangeAttribute(1,10)]
+	[Range(1,10)]
 	public int spawnLevel = 1;
 	
 	public int zmMultiplayer = 5;
 	int zmCount, _zmCount;
 	
-	[RangeAttribute(10,100)]
+	[Range(10,100)]
 	public float waitTime = 10;
 	float _waitTime;
 	
