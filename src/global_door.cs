@@ -46,9 +46,7 @@ public class global_door : MonoBehaviour
 	{
 
 		if (!locked && automatic) { //if door is unlocked and automatic is true.
-			float dist = 0f;
-			Vector3 v1 = player.transform.position;
-			dist = Vector3.Distance (transform.position, v1); //calculate distance
+			float dist = Vector3.Distance (transform.position, player.transform.position); //calculate distance
 
 			if (dist <= distance) {
 				// Sound and trigger fire only when the player crosses into range, not every frame.
