@@ -783,9 +783,7 @@ public class weapon_controller : MonoBehaviour {
 		GUI.Label(new Rect(20+coinsTex.width/2, Screen.height-10-h-h-coinsTex.height/4+7, 200, coinsTex.height),coins.ToString());
 
 
-		GUI.color = new 
-
-			Color(1f,1f,1f,_dmg/100);
+		GUI.color = new Color(1f,1f,1f,_dmg/100);
 
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height),blood,ScaleMode.ScaleToFit);
 
